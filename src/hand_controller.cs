@@ -110,11 +110,11 @@ public class hand_controller : MonoBehaviour {
     /// </summary>
     public void change_hand(int hand)
     {
-        if(hand == 1){((Component)transform).gameObject.GetComponent<SpriteRenderer>().sprite = hand1;}
-		else if(hand == 2){((Component)transform).gameObject.GetComponent<SpriteRenderer>().sprite = hand2;}
-		else if(hand == 3){((Component)transform).gameObject.GetComponent<SpriteRenderer>().sprite = hand3;}
-		else if(hand == 4){((Component)transform).gameObject.GetComponent<SpriteRenderer>().sprite = hand4;}
-        else if (hand == 5) { ((Component)transform).gameObject.GetComponent<SpriteRenderer>().sprite = hand5; }
+        if(hand == 1){transform.gameObject.GetComponent<SpriteRenderer>().sprite = hand1;}
+		else if(hand == 2){transform.gameObject.GetComponent<SpriteRenderer>().sprite = hand2;}
+		else if(hand == 3){transform.gameObject.GetComponent<SpriteRenderer>().sprite = hand3;}
+		else if(hand == 4){transform.gameObject.GetComponent<SpriteRenderer>().sprite = hand4;}
+        else if (hand == 5) { transform.gameObject.GetComponent<SpriteRenderer>().sprite = hand5; }
        
     }
 

@@ -83,9 +83,9 @@ public class lerp : MonoBehaviour {
             else if(destroy_when_done)
             {
                 if(timed_destroy)
-                    { Destroy(((Component)transform).gameObject, my_destroy_time); }
+                    { Destroy(transform.gameObject, my_destroy_time); }
 
-                else { Destroy(((Component)transform).gameObject); }
+                else { Destroy(transform.gameObject); }
                 
             }
             

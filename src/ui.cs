@@ -107,7 +107,7 @@ public class ui : MonoBehaviour {
         // The loop runs once; it spawns the single bill the first customer hands over.
         for (int i = 0; i < 1; i++)
         {
-                GameObject input = (GameObject)Instantiate(generic_bill);
+                GameObject input = Instantiate(generic_bill);
                 input.transform.position = new Vector3(Random.Range(-1f, -0.3f), 8.6f, -1);
                 input.transform.Rotate(new Vector3(0, 0, Random.Range(0f, 90f)));
                 // Bills drop 6 units from y 8.6, landing near y 2.6.
@@ -159,7 +159,7 @@ public class ui : MonoBehaviour {
             {
                 if (Random.Range(0, 100) < 50)
                 {
-                    GameObject input = (GameObject)Instantiate(generic_bill);
+                    GameObject input = Instantiate(generic_bill);
                     input.transform.position = new Vector3(Random.Range(-1f, -0.3f), 8.6f, -1);
                     input.transform.Rotate(new Vector3(0, 0, Random.Range(0f, 90f)));
                     input.AddComponent<lerp>().move_y = -6;
@@ -168,7 +168,7 @@ public class ui : MonoBehaviour {
                 }
                 else
                 {
-                    GameObject input = (GameObject)Instantiate(generic_bill);
+                    GameObject input = Instantiate(generic_bill);
                     input.transform.position = new Vector3(Random.Range(-1f, -0.3f), 8.6f, -1);
                     input.transform.Rotate(new Vector3(0, 0, Random.Range(0f, 90f)));
                     input.AddComponent<lerp>().move_y = -6;
