@@ -55,12 +55,12 @@ public class hand_controller : MonoBehaviour {
                 // must come before time drops under 10.
                 this.gameObject.AddComponent<shake>();
                 noshake = false;
-                GameObject[] player_cash_bills = GameObject.FindGameObjectsWithTag("customer cash");
-                foreach (GameObject handfull in player_cash_bills)
+                GameObject[] bills = GameObject.FindGameObjectsWithTag("customer cash");
+                foreach (GameObject bill in bills)
                 {
-                    handfull.AddComponent<shake>();
-                    handfull.GetComponent<shake>().my_shake += 0.1f;
-                    handfull.GetComponent<shake>().shakeAmount = 0.01f;
+                    bill.AddComponent<shake>();
+                    bill.GetComponent<shake>().my_shake += 0.1f;
+                    bill.GetComponent<shake>().shakeAmount = 0.01f;
                 }
                 this.gameObject.GetComponent<shake>().my_shake += 0.1f;
                 this.gameObject.GetComponent<shake>().shakeAmount = 0.01f;
@@ -77,13 +77,13 @@ public class hand_controller : MonoBehaviour {
                 this.gameObject.GetComponent<shake>().my_shake = 0.1f;
                 this.gameObject.GetComponent<shake>().shakeAmount = 0.2f;
                 this.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 0.7f, 0.7f);
-                GameObject[] player_cash_bills = GameObject.FindGameObjectsWithTag("customer cash");
-                foreach (GameObject handfull in player_cash_bills)
+                GameObject[] bills = GameObject.FindGameObjectsWithTag("customer cash");
+                foreach (GameObject bill in bills)
                 {
                     // Adds rather than sets, so bill shake time builds up on every interval while
                     // 5 to 10 seconds remain.
-                    handfull.GetComponent<shake>().my_shake += 0.2f;
-                    handfull.GetComponent<shake>().shakeAmount = 0.01f;
+                    bill.GetComponent<shake>().my_shake += 0.2f;
+                    bill.GetComponent<shake>().shakeAmount = 0.01f;
                 }
             }
             else if (time_left < 5f)
@@ -92,11 +92,11 @@ public class hand_controller : MonoBehaviour {
                 this.gameObject.GetComponent<shake>().my_shake += 0.1f;
                 this.gameObject.GetComponent<shake>().shakeAmount = 0.6f;
                 this.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f, 0.4f, 0.4f);
-                GameObject[] player_cash_bills = GameObject.FindGameObjectsWithTag("customer cash");
-                foreach (GameObject handfull in player_cash_bills)
+                GameObject[] bills = GameObject.FindGameObjectsWithTag("customer cash");
+                foreach (GameObject bill in bills)
                 {
-                    handfull.GetComponent<shake>().my_shake += 0.1f;
-                    handfull.GetComponent<shake>().shakeAmount = 0.6f;
+                    bill.GetComponent<shake>().my_shake += 0.1f;
+                    bill.GetComponent<shake>().shakeAmount = 0.6f;
                 }
             }
             // Schedules the next check; with wait_time 0 this runs every frame.

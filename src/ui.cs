@@ -77,10 +77,10 @@ public class ui : MonoBehaviour {
 
         // Clears change bills left from an earlier round, since bills are placed in the world and
         // are not owned by this UI.
-        GameObject[] player_cash_bills = GameObject.FindGameObjectsWithTag("money");
-        foreach (GameObject handfull in player_cash_bills)
+        GameObject[] bills = GameObject.FindGameObjectsWithTag("money");
+        foreach (GameObject bill in bills)
         {
-            Destroy(handfull);
+            Destroy(bill);
             
         }
         // Denominations in dollars for the eight buttons, in button order: 20, 10, 5, 1, 0.25,
@@ -125,16 +125,16 @@ public class ui : MonoBehaviour {
         // Counts customers served; the end screen shows it.
         customer_count++;
 
-        GameObject[] player_cash_bills = GameObject.FindGameObjectsWithTag("money");
-        foreach (GameObject handfull in player_cash_bills)
+        GameObject[] bills = GameObject.FindGameObjectsWithTag("money");
+        foreach (GameObject bill in bills)
         {
-            Destroy(handfull);
+            Destroy(bill);
 
         }
-        player_cash_bills = GameObject.FindGameObjectsWithTag("customer cash");
-            foreach (GameObject handfull in player_cash_bills)
+        bills = GameObject.FindGameObjectsWithTag("customer cash");
+            foreach (GameObject bill in bills)
             {
-                Destroy(handfull);
+                Destroy(bill);
 
             }
             holder1 = 20;
