@@ -120,8 +120,8 @@ public class hand_controller : MonoBehaviour {
 
     public void play_sound()
     {
-        // Random.Range with ints excludes 6, giving 0 to 5; both 0 and 5 fall to the last branch,
-        // so sound6 comes up twice as often as the rest.
+        // Random.Range with ints excludes 6, giving 0 to 5; 0 falls to the last branch, so each
+        // of the six sounds is equally likely.
         int my_sound = Random.Range(0, 6);
         if (my_sound == 1) { Instantiate(sound1); }
         else if (my_sound == 2) { Instantiate(sound2); }

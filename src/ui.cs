@@ -96,8 +96,8 @@ public class ui : MonoBehaviour {
         // Random.Range with ints excludes the upper bound, so the first customer pays 5 to 19
         // dollars in whole dollars.
         customer_cash = Mathf.Round(Random.Range(5, 20));
-        // Owed is a whole number from 1 to customer_cash minus 2, so change is always at least 1
-        // dollar.
+        // Float Range includes both ends, so owed is a whole number from 1 to customer_cash minus
+        // 1, and change is always at least 1 dollar.
         cash_owed = Mathf.Round(Random.Range(1, customer_cash - 1));
         cash_back = 0f;
         start_time = Time.time;
@@ -209,8 +209,8 @@ public class ui : MonoBehaviour {
 
         time_left -= Time.deltaTime;
 
-        // Every tenth change item (0.4 each, past 4) starts a new row, 0.5 further toward the
-        // camera in z.
+        // Each row holds ten change items (0.4 each, past 4); the next starts a new row, 0.5
+        // further toward the camera in z.
         if (offset > 4f)
         {
             offset = 0;
